@@ -104,4 +104,150 @@ public class JobTests {
 		Run("click More Games");
 		Assert.Contains("ExternalEval window.open('http://www.studio.example','_blank')", EngineHost.log);
 	}
+
+	[Fact]
+	public void EscapePausesAndItsMenuResumesOrLeavesForScene0()
+	{
+		Start("level2");
+		Run("key escape");
+		Assert.True(Time.timeScale < 0.001f && Screen.showCursor && !Screen.lockCursor);
+		Assert.Equal(new[] { "Return", "Graphics", "Audio", "Controls", "Menu" }, Drawn("Button"));
+		Run("click Controls");
+		Assert.Equal(new[] { GameObject.Find("Player").GetComponent<PauseScript>().controlString }, Drawn("Box"));
+		Run("click Return", "click Return");
+		Assert.Equal(1, Time.timeScale);
+		Assert.Empty(Drawn("Button"));
+		Run("key escape", "key escape");
+		Assert.Equal(1, Time.timeScale);
+		Run("key escape", "click Menu");
+		Assert.Contains("scene loaded: 0", Commands.Report());
+	}
+
+	[Fact]
+	public void FlashlightDrainsWhenLitRefillsWhenDarkAndLocksWhenEmpty()
+	{
+		Start("level2");
+		var light = Camera.main.GetComponent<Light>();
+		Run("key f");
+		Assert.True(light.enabled);
+		Assert.Contains("sound click at (0, 0, 0)", EngineHost.log);
+		Run("wait 5", "key f", "wait 5", "key f", "wait 9");
+		Assert.True(light.enabled);
+		Run("wait 2", "key f");
+		Assert.False(light.enabled);
+		Run("wait 3.5", "key f");
+		Assert.True(light.enabled);
+	}
+
+	[Fact]
+	public void PagesAreCollectedAndAllOfThemEndTheLevel()
+	{
+		Start("level2");
+		Assert.Equal(new[] { "page icon" }, Drawn("Texture"));
+		Run("key e");
+		Assert.Contains("sound page rustle at (0, 0, 0)", EngineHost.log);
+		Assert.Equal(new[] { "Collected 1/2 Pages" }, Drawn("Label"));
+		Run("wait 3.1");
+		Assert.Empty(Drawn("Label"));
+		Run("mouse 2 0", "key e");
+		Assert.Contains("All Pages Collected", Drawn("Label"));
+		Run("wait 5.1");
+		Assert.Contains("scene loaded: 2", Commands.Report());
+	}
+
+	[Fact]
+	public void TheKeyOpensTheDoorAndNoKeyShowsTheLockedMessage()
+	{
+		Start("level2");
+		Run("mouse 6 0");
+		Assert.Equal(new[] { "hand icon" }, Drawn("Texture"));
+		Run("key e");
+		Assert.Equal(new[] { "You need to find a key to open the door!" }, Drawn("Label"));
+		Assert.Contains("sound door locked at (0, 0, 0)", EngineHost.log);
+		Run("wait 3.1");
+		Assert.Empty(Drawn("Label"));
+		Run("mouse -2 0", "key e");
+		Assert.Null(GameObject.Find("Key"));
+		Assert.Contains("sound key pickup at (0, 0, 0)", EngineHost.log);
+		Run("mouse 2 0", "key e");
+		Assert.Equal(280, GameObject.Find("Hinge").transform.localEulerAngles.y, 2);
+		Assert.Contains("sound door creak at (0, 0, 0)", EngineHost.log);
+		Assert.False(Camera.main.GetComponent<PickupScript>().hasKey);
+	}
+
+	[Fact]
+	public void KeyringTakesTheKeyThatTheCameraPointsAt()
+	{
+		Start("level2");
+		var key = GameObject.Find("RingKey").GetComponent<Key>();
+		var player = GameObject.Find("Player");
+		Run("mouse 8 0", "key e");
+		Assert.True(player.GetComponent<Keyring>().HasKey(key));
+		Assert.Same(player.transform, key.transform.parent);
+		Assert.Null(GameObject.Find("RingKey"));
+		Assert.Contains("sound key jingle", EngineHost.log);
+	}
+
+	[Fact]
+	public void NoEnemyLeftSavesProgressAndLoadsTheLevelList()
+	{
+		Start("level2");
+		GameObject.Find("Player").GetComponent<PlayerWeapons>().currentWeapon = 2;
+		Run("destroy Enemy1", "destroy Enemy2");
+		Assert.Equal(2, GameObject.Find("LevelManager").GetComponent<LevelManager>().weaponCur);
+		Run("wait 3.1");
+		Assert.Contains("fade", Drawn("Texture"));
+		Assert.Equal(3, PlayerPrefs.GetInt("level"));
+		Run("wait 3");
+		Assert.Contains("scene loaded: LevelChooseScene", Commands.Report());
+	}
+
+	[Fact]
+	public void TheLastLevelKeepsAHigherSavedLevelAndLoadsTheSlides()
+	{
+		Start("level3");
+		PlayerPrefs.SetInt("level", 5);
+		Run("destroy Enemy1", "destroy Enemy2", "wait 6.1");
+		Assert.Equal(5, PlayerPrefs.GetInt("level"));
+		Assert.Contains("scene loaded: Slide", Commands.Report());
+	}
+
+	[Fact]
+	public void MouseTurnsTheBodyAndTiltsTheCameraWithinItsLimits()
+	{
+		Start("level2");
+		var player = GameObject.Find("Player").transform;
+		var head = new GameObject("Head").AddComponent<MouseLook>().transform;
+		Run("mouse 2 0");
+		Assert.Equal(30, player.localEulerAngles.y, 2);
+		Assert.Contains("points at Page2", Commands.Report());
+		Run("mouse 0 10");
+		Assert.Equal(300, Camera.main.transform.localEulerAngles.x, 2);
+		Assert.True(player.GetComponent<Rigidbody>().freezeRotation);
+		Assert.Equal(new Vector3(300, 30, 0), head.localEulerAngles);
+	}
+
+	[Fact]
+	public void AMissingObjectIsRespawnedOnce30SecondsLater()
+	{
+		Start("level2");
+		Run("destroy Slender", "wait 29.8");
+		Assert.Null(GameObject.Find("Slender"));
+		Run("wait 0.3");
+		Assert.Equal(-100, GameObject.Find("Slender").transform.position.y);
+		Run("wait 31");
+		Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "Slender");
+	}
+
+	[Fact]
+	public void ANoteIsRenamedAndANoteWithoutColliderLogsAnError()
+	{
+		Start("level2");
+		Assert.NotNull(GameObject.Find("Note").GetComponent<Note>());
+		Assert.DoesNotContain(EngineHost.log, line => line.StartsWith("Error: No Collider"));
+		new GameObject("Paper").AddComponent<Note>();
+		Run("wait 0.04");
+		Assert.Null(GameObject.Find("Paper"));
+		Assert.Contains("Error: No Collider On Note Note. Add A Collider!", EngineHost.log);
+	}
 }
