@@ -30,12 +30,12 @@ public class LevelManager : MonoBehaviour {
 
     void Awake()
     {
+		weaponScript = player.GetComponent<PlayerWeapons>();
 		if(levelNumber == 1)
 		{
 			weaponScript.firstLevel = true;
 		}
         enabled = true;
-		weaponScript = player.GetComponent<PlayerWeapons>();
     }
 
 	void Update()

@@ -130,6 +130,9 @@ public class MenuManager : MonoBehaviour {
                 case menuState.credits:
                     creditsState();
                     break;
+                case menuState.other:
+                    otherState();
+                    break;
             }
         }
         else

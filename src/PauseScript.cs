@@ -157,8 +157,7 @@ public class PauseScript : MonoBehaviour {
 		}
 		if(GUI.Button(new Rect (Screen.width / 1.7f - Screen.width / 7, Screen.height / 1.2f, Screen.width / 6, Screen.height / 8), "Menu",largeButton))
 		{
-			// Loads scene 0 without resetting timeScale, so the next scene starts at the paused
-			// scale unless something there resets it.
+			Time.timeScale = 1;
 			Application.LoadLevel(0);
 		}
 	}

@@ -103,6 +103,15 @@ public class JobTests {
 		Start("0");
 		Run("click More Games");
 		Assert.Contains("ExternalEval window.open('http://www.studio.example','_blank')", EngineHost.log);
+		EngineHost.log.Clear();
+		GameObject.Find("Menu").GetComponent<MenuManager>().meState = MenuManager.menuState.other;
+		Run("wait 0.04");
+		Assert.Equal(new[] { "Return", "Visit the studio" }, Drawn("Button"));
+		Assert.Equal(new[] { "showcase" }, Drawn("Texture"));
+		Run("click Visit the studio");
+		Assert.Contains("ExternalEval window.open('http://www.studio.example','_blank')", EngineHost.log);
+		Run("click Return");
+		Assert.Contains("Play", Drawn("Button"));
 	}
 
 	[Fact]
@@ -121,6 +130,7 @@ public class JobTests {
 		Assert.Equal(1, Time.timeScale);
 		Run("key escape", "click Menu");
 		Assert.Contains("scene loaded: 0", Commands.Report());
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -191,13 +201,15 @@ public class JobTests {
 	[Fact]
 	public void NoEnemyLeftSavesProgressAndLoadsTheLevelList()
 	{
-		Start("level2");
-		GameObject.Find("Player").GetComponent<PlayerWeapons>().currentWeapon = 2;
+		Start("level1");
+		var weapons = GameObject.Find("Player").GetComponent<PlayerWeapons>();
+		Assert.True(weapons.firstLevel);
+		weapons.currentWeapon = 2;
 		Run("destroy Enemy1", "destroy Enemy2");
 		Assert.Equal(2, GameObject.Find("LevelManager").GetComponent<LevelManager>().weaponCur);
 		Run("wait 3.1");
 		Assert.Contains("fade", Drawn("Texture"));
-		Assert.Equal(3, PlayerPrefs.GetInt("level"));
+		Assert.Equal(2, PlayerPrefs.GetInt("level"));
 		Run("wait 3");
 		Assert.Contains("scene loaded: LevelChooseScene", Commands.Report());
 	}
