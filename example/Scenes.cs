@@ -87,6 +87,10 @@ public static class Scenes {
 		Place("Enemy1", "Flesh", 180);
 		Place("Enemy2", "Flesh", 210);
 		Place("Slender", "Untagged", 240);
+		Place("Key2", "Key", 270);
+		var door2 = Place("Door2", "Door", 300).AddComponent<DoorScript>();
+		door2.hinge = new GameObject("Hinge2").transform;
+		door2.hinge.parent = door2.transform;
 		var prefab = new GameObject("Slender");
 		prefab.AddComponent<Collider>();
 		prefab.SetActive(false);

@@ -159,13 +159,13 @@ public class MenuManager : MonoBehaviour {
                 levelName = levelStrings[myLevels];
                 meState = menuState.slide;
             }
-            if (levelSelect == false)
+        }
+        if (levelSelect == false)
+        {
+            if (GUI.Button(new Rect(Screen.width / 2.07f - Screen.width / 24, Screen.height / 20,
+                Screen.width / 6, Screen.height / 9), "Return", largeButton))
             {
-                if (GUI.Button(new Rect(Screen.width / 2.07f - Screen.width / 24, Screen.height / 20,
-                    Screen.width / 6, Screen.height / 9), "Return", largeButton))
-                {
-                    meState = menuState.main;
-                }
+                meState = menuState.main;
             }
         }
     }

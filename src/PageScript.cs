@@ -14,6 +14,7 @@ public class PageScript : MonoBehaviour {
 	int maxPages;
 	bool pageCollected;
 	bool once;
+	bool loading;
 
 
 	/// <summary>
@@ -65,13 +66,16 @@ public class PageScript : MonoBehaviour {
 		{
 			looking = false;
 		}
+		if(collectedPages == maxPages)
+		{
+			lerpAlpha();
+		}
 	}
 	
 	void lerpAlpha()
 	{
 
-		// Eases toward 1 by a fraction of the gap each call; called from OnGUI, so it steps more
-		// than once per frame.
+		// Eases toward 1 by a fraction of the gap each call; called once a frame from Update.
 		alphaLerp = Mathf.Lerp(alphaLerp,1, Time.deltaTime * 2f);
 
 	}
@@ -93,14 +97,16 @@ public class PageScript : MonoBehaviour {
 		// at once.
 		if(collectedPages == maxPages)
 		{
-			lerpAlpha();
 			GUI.color = new Color(1,1,1,alphaLerp);
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),fade);
 			GUI.Label (new Rect (Screen.width / 50, Screen.height / 50, Screen.width, Screen.height), "Collected "+collectedPages.ToString()+ "/" + maxPages.ToString() +" Pages", fontToUse);
 			GUI.Label (new Rect (Screen.width / 50, Screen.height / -300f, Screen.width, Screen.height), "All Pages Collected", fontToUse);
-			// Starts a fresh five-second wait on every GUI call once complete, so LoadLevel(2) can
-			// run many times.
-			StartCoroutine(waitForMenu());
+			// Starts the five-second wait once, so LoadLevel(2) runs once.
+			if(!loading)
+			{
+				loading = true;
+				StartCoroutine(waitForMenu());
+			}
 		}
 	}
 

@@ -11,6 +11,7 @@ public class PickupScript : MonoBehaviour
 	public AudioClip lockSound;
 	bool lookingAtKey;
 	bool lookingAtDoor;
+	int keys;
 	public GUIStyle fontToUse;
 	public bool cant;
 	// Use this for initialization
@@ -34,8 +35,7 @@ public class PickupScript : MonoBehaviour
 				lookingAtKey = true;
 				if (Input.GetKeyDown(KeyCode.E))
 				{
-					// Holding only a bool, picking up a second key before using the first leaves
-					// one key.
+					keys += 1;
 					hasKey = true;
 					AudioSource.PlayClipAtPoint(keyPickupSound,transform.position);
 					Destroy(hit.transform.gameObject);
@@ -63,20 +63,24 @@ public class PickupScript : MonoBehaviour
 				Debug.Log("door");
 				if (Input.GetKeyDown(KeyCode.E))
 				{
-					if (hasKey == true)
+					if (hasKey == true && hitDoor.transform.GetComponent<DoorScript>().isOpen == false)
 					{
 						AudioSource.PlayClipAtPoint(doorSound,transform.position);
 						// One key opens one door; it is spent before openDoor is called.
-						hasKey = false;
+						keys -= 1;
+						hasKey = keys > 0;
 						hitDoor.transform.GetComponent<DoorScript>().openDoor();
 					}
 					else
 					{
 						// The locked message and sound appear only when the door is shut, so
-						// pressing E at an open door without a key does nothing.
+						// pressing E at an open door does nothing and keeps the key.
 						if (hitDoor.transform.GetComponent<DoorScript>().isOpen == false)
 						{
 							cant = true;
+							//restart my timer
+							StopAllCoroutines();
+							StartCoroutine(timerRun());
 							AudioSource.PlayClipAtPoint(lockSound,transform.position);
 						}
 					}											   
@@ -108,8 +112,6 @@ public class PickupScript : MonoBehaviour
 		}
 		if (cant)
 		{
-			//create my timer
-			StartCoroutine(timerRun());
 			//textbox
 			GUI.Label(new Rect(Screen.width / 50, Screen.height / 50, Screen.width, Screen.height), "You need to find a key to open the door!", fontToUse);
 		}

@@ -22,8 +22,8 @@ public class SlenderRespawn : MonoBehaviour {
 	{
 		//waits 30 seconds before respawning the slender man
 		yield return new WaitForSeconds(30);
-		//respawns slenderman
-		Instantiate(slenderMan, new Vector3(0,-100,0), Quaternion.identity);
+		//respawns slenderman under the name that Update looks for
+		((GameObject)Instantiate(slenderMan, new Vector3(0,-100,0), Quaternion.identity)).name = slenderTag;
 		respawning = false;
 	}
 }

@@ -179,9 +179,13 @@ public class JobTests {
 		Run("mouse -2 0", "key e");
 		Assert.Null(GameObject.Find("Key"));
 		Assert.Contains("sound key pickup at (0, 0, 0)", EngineHost.log);
-		Run("mouse 2 0", "key e");
+		Run("mouse 14 0", "key e", "mouse -12 0", "key e");
 		Assert.Equal(280, GameObject.Find("Hinge").transform.localEulerAngles.y, 2);
 		Assert.Contains("sound door creak at (0, 0, 0)", EngineHost.log);
+		// Two keys open two doors, and E at an open door keeps the key.
+		Run("key e", "mouse 14 0", "key e");
+		Assert.Equal(280, GameObject.Find("Hinge").transform.localEulerAngles.y, 2);
+		Assert.Equal(280, GameObject.Find("Hinge2").transform.localEulerAngles.y, 2);
 		Assert.False(Camera.main.GetComponent<PickupScript>().hasKey);
 	}
 

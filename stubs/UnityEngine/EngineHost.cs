@@ -103,6 +103,11 @@ namespace UnityEngine
 				sceneLoader(level);
 		}
 
+		internal static void Stop(MonoBehaviour owner)
+		{
+			coroutines.RemoveAll(c => c.owner == owner);
+		}
+
 		// Runs the coroutine to its next yield, and keeps it until its wait has passed.
 		internal static void Resume(MonoBehaviour owner, IEnumerator routine)
 		{

@@ -18,12 +18,12 @@ namespace UnityEngine
 			obj.doomed = true;
 		}
 
-		// A prefab is kept as an inactive object; its copy is active, with its name, tag and
-		// components with their field values.
+		// A prefab is kept as an inactive object; its copy is active, named as the engine names a
+		// copy, with its tag and components with their field values.
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			var source = (GameObject)original;
-			var copy = new GameObject(source.name) { tag = source.tag };
+			var copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
 			foreach (var component in source.components.Skip(1))
 			{
 				var clone = (Component)component.MemberwiseClone();
@@ -64,6 +64,11 @@ namespace UnityEngine
 		public void StartCoroutine(IEnumerator routine)
 		{
 			EngineHost.Resume(this, routine);
+		}
+
+		public void StopAllCoroutines()
+		{
+			EngineHost.Stop(this);
 		}
 	}
 
