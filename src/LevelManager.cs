@@ -71,7 +71,7 @@ public class LevelManager : MonoBehaviour {
 		if(Time.time - tempTime > 3f)
 		{
 			//starts the grade and returns to the levelchooser scene
-        	alphaLerp = Mathf.Lerp(alphaLerp, 1.0f, (10.0f) * Time.deltaTime);
+        	alphaLerp = Mathf.Lerp(alphaLerp, 1.0f, 10.0f * Time.deltaTime);
         	if (oneShot == false)
         	{
         	    time = timeNow;

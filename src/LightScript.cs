@@ -48,11 +48,11 @@ public class LightScript : MonoBehaviour {
         if (isOn == true)
         {
             // Both rates are one unit per second, so a lightLifetime of 30 means 30 s lit.
-            currentLife -= (1.0f) * Time.deltaTime;
+            currentLife -= 1.0f * Time.deltaTime;
         }
         else
         {
-            currentLife += (1.0f) * Time.deltaTime;
+            currentLife += 1.0f * Time.deltaTime;
         }
 
         //flickers light when the light is about to die
