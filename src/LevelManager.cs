@@ -8,8 +8,8 @@ public class LevelManager : MonoBehaviour {
     //determines the end of the level, used for level chnge to next lvl   
     public bool isLast = false;
 	//controlled how many times the current time variable is changed when victory is achieved
-	bool tempReturn = false;
-	float tempTime;
+	bool victoryTimeSet = false;
+	float victoryTime;
 
 	//checks current weapon to see which weapons from last stage the player uses
 	public int weaponCur = 0;
@@ -62,13 +62,13 @@ public class LevelManager : MonoBehaviour {
     void ChangeLevel()
     {
 		//determines if victory has been achieved or not
-		if(tempReturn == false)
+		if(victoryTimeSet == false)
 		{
 			// Latched once; the first 3 s delay counts from here.
-			tempTime = Time.time;
-			tempReturn = true;
+			victoryTime = Time.time;
+			victoryTimeSet = true;
 		}
-		if(Time.time - tempTime > 3f)
+		if(Time.time - victoryTime > 3f)
 		{
 			//starts the grade and returns to the levelchooser scene
         	alphaLerp = Mathf.Lerp(alphaLerp, 1.0f, 10.0f * Time.deltaTime);
